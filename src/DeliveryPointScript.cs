@@ -22,17 +22,16 @@ public class DeliveryPointScript : MonoBehaviour {
 				// after the win.
 				gameObject.GetComponent<Rigidbody>().isKinematic = true;
 				GameObject.Find("TimerBg").GetComponent<GamePlayScript>().ColorChangeToZero();
-				// Only conditions 1, 4 and 7 end at the delivery point. Other conditions still
-				// reach openLock below.
+				// Only conditions 1, 4 and 7 end at the delivery point.
 				if (PlayerPrefs.GetInt("levelConditions") == 1 || PlayerPrefs.GetInt("levelConditions") == 4 || PlayerPrefs.GetInt("levelConditions") == 7)
 				{
 					AgentAnim.SetActive(true);
 					// The agent animation stays on for 4 seconds before LevelDialogIn hides it.
 					Invoke("LevelDialogIn", 4f);
+					openLock();
 					LevelComplete();
 				}
 			}
-			openLock();
 		}
 
 	}

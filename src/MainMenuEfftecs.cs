@@ -35,6 +35,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 			iTween.MoveTo(GameObject.Find("Dialog"), iTween.Hash("x",0f,"time", 2f,"easetype", iTween.EaseType.easeOutBack));
 			// Blocks the other menu buttons while the exit dialog is open. btnNo clears it.
 			btnPress = true;
+			GameManager.Instance.b_ExitDialogEnable = true;
 		}
 	}
 
@@ -66,6 +67,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 	void btnNo()
 	{
 		btnPress = false;
+		GameManager.Instance.b_ExitDialogEnable = false;
 		iTween.MoveTo(GameObject.Find("Dialog"), iTween.Hash("x",-10f,"time", 2f,"easetype", iTween.EaseType.easeInBack));
 	}
 	#endregion

@@ -221,3 +221,7 @@ public class TsAdsManager : MonoBehaviour {
     }
     #endregion
 }
+
+public enum AMPosition { Top, Bottom }
+
+public enum AccountName { JalvaNex, GarleTec, BrameFen, TalriZa, BrataLio, SelvaLin, RenbeBex }
