@@ -50,10 +50,12 @@ public static class iTween
 
 	internal static void Advance(float dt)
 	{
+		if (dt <= 0f)
+			return;
 		foreach (KeyValuePair<(GameObject, string), Tween> entry in running.ToList())
 		{
 			Tween tween = entry.Value;
-			if (!running.TryGetValue(entry.Key, out Tween current) || current != tween || dt <= 0f)
+			if (!running.TryGetValue(entry.Key, out Tween current) || current != tween)
 				continue;
 			tween.elapsed += dt;
 			if (tween.elapsed < 0f)
