@@ -70,7 +70,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public string name { get { return gameObject.name; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 	}
 
@@ -121,7 +120,6 @@ namespace UnityEngine
 	{
 		public readonly GameObject gameObject;
 		public Collision(GameObject gameObject) { this.gameObject = gameObject; }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct Vector3
