@@ -306,29 +306,29 @@ public class GamePlayScript : MonoBehaviour
 						GameObject.Find ("GameObject2.1").GetComponent<SWS.splineMove> ().Resume ();
 						GameObject.Find ("Chor ki lognoti 2.1").GetComponent<Animation> ().Play ();
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 3) {
-						GameObject.Find ("GameObject3.1").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("GameObject3.2").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("Chor ki lognoti 3.1").GetComponent<Animation> ().Play ();
-						GameObject.Find ("Chor ki lognoti 3.2").GetComponent<Animation> ().Play ();
+						GameObject.Find ("GameObject3.1")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("GameObject3.2")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("Chor ki lognoti 3.1")?.GetComponent<Animation> ().Play ();
+						GameObject.Find ("Chor ki lognoti 3.2")?.GetComponent<Animation> ().Play ();
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 5) {
-						GameObject.Find ("GameObject5.1").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("GameObject5.2").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("GameObject5.3").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("Chor ki lognoti 5.1").GetComponent<Animation> ().Play ();
-						GameObject.Find ("Chor ki lognoti 5.2").GetComponent<Animation> ().Play ();
-						GameObject.Find ("Chor ki lognoti 5.3").GetComponent<Animation> ().Play ();
+						GameObject.Find ("GameObject5.1")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("GameObject5.2")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("GameObject5.3")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("Chor ki lognoti 5.1")?.GetComponent<Animation> ().Play ();
+						GameObject.Find ("Chor ki lognoti 5.2")?.GetComponent<Animation> ().Play ();
+						GameObject.Find ("Chor ki lognoti 5.3")?.GetComponent<Animation> ().Play ();
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 6) {
-						GameObject.Find ("GameObject6.1").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("GameObject6.2").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("Chor ki lognoti 6.1").GetComponent<Animation> ().Play ();
-						GameObject.Find ("Chor ki lognoti 6.2").GetComponent<Animation> ().Play ();
+						GameObject.Find ("GameObject6.1")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("GameObject6.2")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("Chor ki lognoti 6.1")?.GetComponent<Animation> ().Play ();
+						GameObject.Find ("Chor ki lognoti 6.2")?.GetComponent<Animation> ().Play ();
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 8) {
-						GameObject.Find ("GameObject8.1").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("GameObject8.2").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("GameObject8.3").GetComponent<SWS.splineMove> ().Resume ();
-						GameObject.Find ("Chor ki lognoti 8.1").GetComponent<Animation> ().Play ();
-						GameObject.Find ("Chor ki lognoti 8.2").GetComponent<Animation> ().Play ();
-						GameObject.Find ("Chor ki lognoti 8.3").GetComponent<Animation> ().Play ();
+						GameObject.Find ("GameObject8.1")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("GameObject8.2")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("GameObject8.3")?.GetComponent<SWS.splineMove> ().Resume ();
+						GameObject.Find ("Chor ki lognoti 8.1")?.GetComponent<Animation> ().Play ();
+						GameObject.Find ("Chor ki lognoti 8.2")?.GetComponent<Animation> ().Play ();
+						GameObject.Find ("Chor ki lognoti 8.3")?.GetComponent<Animation> ().Play ();
 				}
 		}
 

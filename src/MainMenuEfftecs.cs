@@ -19,7 +19,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 	{
 		iTween.MoveTo(GameObject.Find ("Play"), iTween.Hash ("x", -1.72f, "y", -0.85f, "time", 1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutBack, "oncomplete", "ScalePlay", "oncompletetarget", gameObject));
 		iTween.MoveTo(GameObject.Find ("MoreFun"), iTween.Hash ("x", -1.72f, "y", -1.4f, "time", 1f, "delay", 1f, "easetype", iTween.EaseType.easeOutBack));
-		iTween.MoveTo(GameObject.Find ("RateUs"), iTween.Hash ("x", -1.72f, "y", -1.4f, "time", 1f, "delay", 1.5f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.MoveTo(GameObject.Find ("RateUs"), iTween.Hash ("x", -1.72f, "y", -1.95f, "time", 1f, "delay", 1.5f, "easetype", iTween.EaseType.easeOutBack));
 	}
 
 	//Play Animation

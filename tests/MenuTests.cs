@@ -14,7 +14,7 @@ public class MenuTests : GameTest
 		Run("wait 3");
 		Assert.Equal("(-1.72, -0.85, 0)", At("Play"));
 		Assert.Equal("(-1.72, -1.4, 0)", At("MoreFun"));
-		Assert.Equal("(-1.72, -1.4, 0)", At("RateUs"));
+		Assert.Equal("(-1.72, -1.95, 0)", At("RateUs"));
 		Assert.Equal("(1.05, 1.05, 1)", Get("Play").transform.localScale.ToString());
 	}
 

@@ -91,6 +91,8 @@ public class MissionTests : GameTest
 		Assert.False(Kinematic() || AudioListener.pause);
 		Assert.True(Mover("5.1") == "moving" && Mover("5.3") == "moving");
 		Assert.True(Playing("5.2"));
+		Run("hit Chor ki lognoti 5.1", "wait 2", "press btnPause", "press btnResume");
+		Assert.True(Mover("5.2") == "moving" && Mover("5.3") == "moving");
 	}
 
 	[Fact]
