@@ -124,23 +124,14 @@ public class TsAdsManager : MonoBehaviour {
     //Unity Ads
     public void InitializeUnityAds()
 	{
-			
-		string GameID = null;
-		
-		GameID = AndroidUnityIDLoc;
-		
 		if (Advertisement.isSupported) {
-			Advertisement.Initialize(GameID);
+			Advertisement.Initialize(AndroidUnityIDLoc);
 		} 
 		
 	}
 	
 	public static void ShowUnityAd()
 	{
-		string GameID = null; 
-		
-		 GameID = AndroidUnityIDLoc;
-
 		// Falls back to AdMob when no Unity ad is ready.
 		if (Advertisement.IsReady())
 		{
