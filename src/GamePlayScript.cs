@@ -230,8 +230,7 @@ public class GamePlayScript : MonoBehaviour
 		TsAdsManager.ShowChartboost();
 				// The new value is not checked against 8. Past the last level, Start matches no
 				// branch and Count stays 10.
-				int Level = PlayerPrefs.GetInt ("levelConditions") + 1;
-				PlayerPrefs.SetInt ("levelConditions", Level);
+				PlayerPrefs.SetInt ("levelConditions", PlayerPrefs.GetInt ("levelConditions") + 1);
 				Debug.Log (PlayerPrefs.GetInt ("levelConditions"));
 				Application.LoadLevel ("2_GamePlay");
 		}
