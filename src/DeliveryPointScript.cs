@@ -305,8 +305,8 @@ public class DeliveryPointScript : MonoBehaviour {
 	{
 		// GameObject.Find returns the first active object with that name, so the name must be
 		// unique and active.
-		GameObject.Find(name).transform.localPosition = new Vector3(pos.x, pos.y, pos.z);
-		GameObject.Find(name).transform.eulerAngles = new Vector3(rot.x, rot.y, rot.z);
+		GameObject.Find(name).transform.localPosition = pos;
+		GameObject.Find(name).transform.eulerAngles = rot;
 	}
 
 
