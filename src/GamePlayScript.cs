@@ -65,7 +65,7 @@ public class GamePlayScript : MonoBehaviour
 						// Each level sets its own time limit, places the truck and shows its
 						// mission panel.
 						Count = 70f;
-						iTween.MoveTo (GameObject.Find ("Level1"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level1"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (452.62f, 13.67f, 1144.29f);
 						Truck.transform.localRotation = Quaternion.Euler (0, 163.6f, 0);
                         // Only levels 1, 4 and 7 move the delivery point. The other levels keep
@@ -75,7 +75,7 @@ public class GamePlayScript : MonoBehaviour
 				//Level 2 
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 2) {
 						Count = 60f;    
-						iTween.MoveTo (GameObject.Find ("Level2"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level2"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (401.34f, 13.67f, 975.38f);
 						Truck.transform.localRotation = Quaternion.Euler (0, 270, 0);
 						LPlay [1].SetActive (true);
@@ -85,7 +85,7 @@ public class GamePlayScript : MonoBehaviour
 				//Level 3 
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 3) {
 						Count = 60f;
-						iTween.MoveTo (GameObject.Find ("Level3"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level3"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (277.83f, 13.67f, 759.22f);
 						Truck.transform.localRotation = Quaternion.Euler (0, 0, 0);
 						LPlay [2].SetActive (true);
@@ -94,7 +94,7 @@ public class GamePlayScript : MonoBehaviour
 				//Level 4 
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 4) {
 						Count = 70f;
-						iTween.MoveTo (GameObject.Find ("Level4"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level4"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (919.4f, 13.67f, 1010.1f);
 						Truck.transform.localRotation = Quaternion.Euler (0, -73.2f, 0);
                         moveDeliveryPoint("DeliveryPoint", new Vector3(119.3f, 11.9f, 1091.82f), new Vector3(0f, 180f, 0f));
@@ -103,7 +103,7 @@ public class GamePlayScript : MonoBehaviour
 				//Level 5 
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 5) {
 						Count = 70f;
-						iTween.MoveTo (GameObject.Find ("Level5"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level5"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (283f, 13.67f, 730.9f);
 						Truck.transform.localRotation = Quaternion.Euler (0, 0, 0);
 						LPlay [4].SetActive (true);
@@ -112,7 +112,7 @@ public class GamePlayScript : MonoBehaviour
 				//Level 6 
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 6) {
 						Count = 65f;
-						iTween.MoveTo (GameObject.Find ("Level6"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level6"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (121.58f, 13.67f, 1090.36f);
 						Truck.transform.localRotation = Quaternion.Euler (0, -143.1f, 0);
 						LPlay [5].SetActive (true);
@@ -121,7 +121,7 @@ public class GamePlayScript : MonoBehaviour
 				//Level 7 
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 7) {
 						Count = 60f;
-						iTween.MoveTo (GameObject.Find ("Level7"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level7"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (436.6f, 13.67f, 1173.2f);
 						Truck.transform.localRotation = Quaternion.Euler (0, 152.78f, 0);
 						moveDeliveryPoint ("DeliveryPoint", new Vector3 (645.62f, 15.73f, 1136.23f), new Vector3 (6.6f, 90f, 0f));
@@ -130,7 +130,7 @@ public class GamePlayScript : MonoBehaviour
 				//level 8
 				} else if (PlayerPrefs.GetInt ("levelConditions") == 8) {
 						Count = 75f;
-						iTween.MoveTo (GameObject.Find ("Level8"), iTween.Hash ("x", 0f, "y", 00f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+						iTween.MoveTo (GameObject.Find ("Level8"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 						Truck.transform.localPosition = new Vector3 (452.86f, 13.67f, 1116.19f);
 						Truck.transform.localRotation = Quaternion.Euler (0, 163f, 0);
 						LPlay [7].SetActive (true);
